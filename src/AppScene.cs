@@ -1,0 +1,9 @@
+using DRADEVO.Databases;
+using Lorvitix.SceneManagement;
+
+namespace DRADEVO
+{
+    public abstract class AppScene : Scene
+    {
+    }
+}

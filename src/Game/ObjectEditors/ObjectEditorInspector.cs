@@ -1,0 +1,32 @@
+/*
+ * Shows the UI inspector for the selected editable object and hides it on unselection, by
+ * subscribing to the shared editor events in Start.
+ */
+using UnityEngine;
+
+namespace DRADEVO.Game.ObjectEditors
+{
+    /// <summary>
+    /// 編集画面にInspectorを提供する
+    /// </summary>
+    public class ObjectEditorInspector : MonoBehaviour
+    {
+        private void Start()
+        {
+            ObjectEditorEvents.I.onSelect += OnSelectEditableObject;
+            ObjectEditorEvents.I.onUnselect += OnUnselectEditableObject;
+            // Starts closed, since nothing is selected yet.
+            Singleton<UIGame>.I.inspector.Close();
+        }
+        
+        private void OnSelectEditableObject(EditableObject editableObject)
+        {
+            Singleton<UIGame>.I.inspector.Open(editableObject);
+        }
+
+        private void OnUnselectEditableObject()
+        {
+            Singleton<UIGame>.I.inspector.Close();
+        }
+    }
+}
