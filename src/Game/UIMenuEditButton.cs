@@ -35,7 +35,7 @@ namespace DRADEVO.Game
 
         private void OnChangeEditMode(EditMode editMode)
         {
-            m_SelectedIcon.SetActive(false);
+            m_SelectedIcon.SetActive(editMode == m_EditMode);
         }
     }
 }

@@ -88,6 +88,11 @@ namespace DRADEVO.Game.ObjectEditors
 		{
 			onClick?.Invoke( this );
 		}
+
+		private void OnMouseUpAsButton()
+		{
+			Click();
+		}
 		
 		
 		public Quaternion GetCurrentRotation()

@@ -1,0 +1,9 @@
+namespace DRADEVO.Databases
+{
+    public enum ItemType
+    {
+        Human,
+        Stuff,
+        Animation,
+    }
+}

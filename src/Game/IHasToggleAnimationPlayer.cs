@@ -1,0 +1,7 @@
+namespace DRADEVO.Game
+{
+    public interface IHasToggleAnimationPlayer
+    {
+        ToggleAnimationPlayer ToggleAnimationPlayer { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace DRADEVO
+{
+    public class HelpDialog : UIPanel
+    {
+        public event Action onClose = () => {};
+
+        public void OnClickCloseButton()
+        {
+            onClose();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRADEVO.Main
+{
+    public interface IStandAlone
+    {
+        void Boot(BootScene bootScene);
+    }
+}

@@ -1,0 +1,113 @@
+// Stand-in for Unity's UnityEngine.Application, Debug and PlayerPrefs: the save folder (PERSISTENT_DATA_PATH or a
+// per-user folder), logging to standard error, and preferences kept in one JSON file there.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static bool isPlaying => true;
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                var path = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
+                if (string.IsNullOrEmpty(path))
+                {
+                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "DRADEVO");
+                }
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+    }
+
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+        void Log(object message);
+    }
+
+    public class Logger : ILogger
+    {
+        public bool logEnabled { get; set; } = true;
+
+        public void Log(object message)
+        {
+            if (logEnabled) Console.Error.WriteLine(message);
+        }
+    }
+
+    public static class Debug
+    {
+        public static ILogger unityLogger { get; } = new Logger();
+
+        public static void Log(object message) => unityLogger.Log(message);
+        public static void Log(object message, Object context) => Log(message);
+        public static void LogWarning(object message) => unityLogger.Log("Warning: " + message);
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogError(object message) => unityLogger.Log("Error: " + message);
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogException(Exception exception) => unityLogger.Log("Exception: " + exception);
+        public static void LogException(Exception exception, Object context) => LogException(exception);
+        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogFormat(Object context, string format, params object[] args) => LogFormat(format, args);
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+        public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarningFormat(format, args);
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+        public static void LogErrorFormat(Object context, string format, params object[] args) => LogErrorFormat(format, args);
+    }
+
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, object> s_Values;
+        private static string s_Folder;
+        private static readonly JsonSerializerSettings s_Settings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
+
+        private static string FilePath => Path.Combine(s_Folder, "PlayerPrefs.json");
+
+        // Loads the file of the current persistentDataPath the first time (and again after the path changed).
+        private static Dictionary<string, object> Values
+        {
+            get
+            {
+                var folder = Application.persistentDataPath;
+                if (s_Values == null || folder != s_Folder)
+                {
+                    s_Folder = folder;
+                    s_Values = File.Exists(FilePath)
+                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath), s_Settings) ?? new Dictionary<string, object>()
+                        : new Dictionary<string, object>();
+                }
+                return s_Values;
+            }
+        }
+
+        internal static void Drop()
+        {
+            s_Values = null;
+            s_Folder = null;
+        }
+
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) => Values.Remove(key);
+        public static void DeleteAll() => Values.Clear();
+        public static void SetString(string key, string value) => Values[key] = value;
+        public static void SetInt(string key, int value) => Values[key] = (long)value;
+        public static void SetFloat(string key, float value) => Values[key] = (double)value;
+        public static string GetString(string key) => GetString(key, "");
+        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && (v is double || v is long) ? Convert.ToSingle(v) : defaultValue;
+
+        public static void Save()
+        {
+            var values = Values;
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(values, Formatting.Indented));
+        }
+    }
+}
