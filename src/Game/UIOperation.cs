@@ -32,7 +32,7 @@ namespace DRADEVO.Game
 
         private void OnUnselectedObject()
         {
-            gameObject.SetActive(m_CommandManager != null && (m_CommandManager.CanUndo() || m_CommandManager.CanRedo()));
+            gameObject.SetActive(false);
         }
 
         public void OnClickUndoButton()

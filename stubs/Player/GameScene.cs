@@ -112,7 +112,9 @@ namespace DRADEVO.Player
             var item = root.AddComponent<UISelectorItem>();
             Build.Bind(item, "m_Icon", Build.Object<RawImage>("Icon", root.transform));
             Build.Bind(item, "m_LockedIcon", Build.Object<Image>("LockedIcon", root.transform));
-            Build.Bind(item, "m_Selected", Build.Object("Selected", root.transform));
+            var selected = Build.Object("Selected", root.transform);
+            selected.SetActive(false);
+            Build.Bind(item, "m_Selected", selected);
         }
 
         private static Object BuildGizmoHandleFactory()

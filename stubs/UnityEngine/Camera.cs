@@ -9,12 +9,7 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; } = Color.black;
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         // The first active, enabled camera in creation order.
         public static Camera main => Engine.Cameras.FirstOrDefault(c => !c.m_Destroyed && !c.gameObject.m_Sleeping && c.isActiveAndEnabled);
@@ -48,22 +43,19 @@ namespace UnityEngine
         public float intensity { get; set; } = 1f;
     }
 
-    public sealed class Animation : Behaviour, IEnumerable<AnimationClip>
+    public sealed class Animation : Behaviour
     {
-        private readonly Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
+        private readonly Dictionary<string, AnimationClip> m_Clips = new();
         private string m_Playing;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying => m_Playing != null;
-        public int GetClipCount() => m_Clips.Count;
 
         public void AddClip(AnimationClip clip, string newName)
         {
             if (clip != null) m_Clips[newName] = clip;
         }
 
-        public void RemoveClip(string clipName) => m_Clips.Remove(clipName);
         public AnimationClip GetClip(string name) => name != null && m_Clips.TryGetValue(name, out var c) ? c : null;
 
         public bool Play()
@@ -80,9 +72,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsPlaying(string name) => m_Playing == name;
-        public void Stop() => m_Playing = null;
-
         // Poses the object at the current time; there is nothing to pose here.
         public void Sample()
         {
@@ -92,14 +81,10 @@ namespace UnityEngine
         public void Sample(float normalizedTime)
         {
         }
-
-        public IEnumerator<AnimationClip> GetEnumerator() => m_Clips.Values.GetEnumerator();
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public sealed class Canvas : Behaviour
     {
-        public int sortingOrder { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -107,6 +92,5 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }

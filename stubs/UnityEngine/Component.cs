@@ -30,7 +30,6 @@ namespace UnityEngine
         public Component GetComponent(System.Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-        public bool TryGetComponent<T>(out T component) => m_GameObject.TryGetComponent(out component);
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentInParent<T>(includeInactive);
@@ -90,10 +89,7 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine)
         {
-            foreach (var co in Engine.Coroutines.Where(c => c.m_Owner == this && c.m_Routine == routine).ToList())
-            {
-                co.Finish();
-            }
+            Engine.Coroutines.Where(c => c.m_Owner == this && c.m_Routine == routine).ToList().ForEach(c => c.Finish());
         }
 
         public void StopAllCoroutines()

@@ -36,30 +36,10 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        private Action<AsyncOperation> m_Completed;
-
         public bool isDone { get; private set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (isDone) value?.Invoke(this);
-                else m_Completed += value;
-            }
-            remove => m_Completed -= value;
-        }
-
-        internal void Complete()
-        {
-            isDone = true;
-            var handlers = m_Completed;
-            m_Completed = null;
-            handlers?.Invoke(this);
-        }
+        internal void Complete() => isDone = true;
     }
 
     public class ResourceRequest : AsyncOperation
@@ -72,8 +52,8 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly IEnumerator m_Routine;
-        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
-        internal readonly List<Coroutine> m_Waiters = new List<Coroutine>();
+        internal readonly Stack<IEnumerator> m_Stack = new();
+        internal readonly List<Coroutine> m_Waiters = new();
         internal object m_Wait;
         internal int m_YieldFrame;
         internal double m_WaitUntil;

@@ -14,7 +14,7 @@ namespace UnityEngine
         public int handle;
         public string name;
         public bool loaded;
-        public readonly List<GameObject> roots = new List<GameObject>();
+        public readonly List<GameObject> roots = new();
     }
 
     // Objects and components made while a scene, a prefab or a clone is being built; they wake when it ends.
@@ -22,8 +22,8 @@ namespace UnityEngine
     {
         public bool prefab;
         public SceneData scene;
-        public readonly List<GameObject> objects = new List<GameObject>();
-        public readonly List<Component> components = new List<Component>();
+        public readonly List<GameObject> objects = new();
+        public readonly List<Component> components = new();
     }
 
     internal sealed class SceneOperation
@@ -39,17 +39,17 @@ namespace UnityEngine
     {
         public const float DeltaTime = 1f / 30f;
 
-        public static readonly List<SceneData> Scenes = new List<SceneData>();
-        public static readonly Dictionary<int, SceneData> SceneHandles = new Dictionary<int, SceneData>();
-        public static readonly Dictionary<string, Action> SceneBuilders = new Dictionary<string, Action>();
-        public static readonly Dictionary<string, Func<Object>> ResourceBuilders = new Dictionary<string, Func<Object>>();
-        public static readonly Dictionary<string, Object> ResourceCache = new Dictionary<string, Object>();
-        public static readonly List<SceneOperation> SceneOperations = new List<SceneOperation>();
-        public static readonly List<Build> Builds = new List<Build>();
-        public static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
-        public static readonly List<Camera> Cameras = new List<Camera>();
-        public static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        public static readonly List<Object> PendingDestroy = new List<Object>();
+        public static readonly List<SceneData> Scenes = new();
+        public static readonly Dictionary<int, SceneData> SceneHandles = new();
+        public static readonly Dictionary<string, Action> SceneBuilders = new();
+        public static readonly Dictionary<string, Func<Object>> ResourceBuilders = new();
+        public static readonly Dictionary<string, Object> ResourceCache = new();
+        public static readonly List<SceneOperation> SceneOperations = new();
+        public static readonly List<Build> Builds = new();
+        public static readonly List<MonoBehaviour> Behaviours = new();
+        public static readonly List<Camera> Cameras = new();
+        public static readonly List<Coroutine> Coroutines = new();
+        public static readonly List<Object> PendingDestroy = new();
         public static SceneData ActiveScene;
         public static SceneData DontDestroyScene;
         public static int Frame;
@@ -57,26 +57,20 @@ namespace UnityEngine
         public static GameObject NextOwner;
         private static int s_NextHandle;
 
-        private static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
-        private static readonly Dictionary<Type, int> s_Orders = new Dictionary<Type, int>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new();
+        private static readonly Dictionary<Type, int> s_Orders = new();
 
         public static void Reset()
         {
-            foreach (var root in AllRoots().ToList())
+            AllRoots().ToList().ForEach(DestroyNow);
+            foreach (var list in new IList[] { Scenes, SceneOperations, Builds, Behaviours, Cameras, Coroutines, PendingDestroy })
             {
-                DestroyNow(root);
+                list.Clear();
             }
-            Scenes.Clear();
-            SceneHandles.Clear();
-            SceneBuilders.Clear();
-            ResourceBuilders.Clear();
-            ResourceCache.Clear();
-            SceneOperations.Clear();
-            Builds.Clear();
-            Behaviours.Clear();
-            Cameras.Clear();
-            Coroutines.Clear();
-            PendingDestroy.Clear();
+            foreach (var map in new IDictionary[] { SceneHandles, SceneBuilders, ResourceBuilders, ResourceCache })
+            {
+                map.Clear();
+            }
             ActiveScene = null;
             DontDestroyScene = null;
             Frame = 0;
@@ -95,20 +89,7 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> AllRoots()
         {
-            foreach (var scene in Scenes)
-            {
-                foreach (var root in scene.roots)
-                {
-                    yield return root;
-                }
-            }
-            if (DontDestroyScene != null)
-            {
-                foreach (var root in DontDestroyScene.roots)
-                {
-                    yield return root;
-                }
-            }
+            return Scenes.SelectMany(s => s.roots).Concat(DontDestroyScene?.roots ?? new List<GameObject>());
         }
 
         // The scene a new root object joins: the scene being built, none inside a prefab build, else the active one.
@@ -145,16 +126,12 @@ namespace UnityEngine
                 if (op.unload)
                 {
                     UnloadScene(op.target);
-                    SceneManagement.SceneManager.RaiseUnloaded(op.target);
                 }
                 else
                 {
                     if (op.mode == SceneManagement.LoadSceneMode.Single)
                     {
-                        foreach (var scene in Scenes.ToList())
-                        {
-                            UnloadScene(scene);
-                        }
+                        Scenes.ToList().ForEach(UnloadScene);
                     }
                     var data = NewScene(op.name);
                     Scenes.Add(data);
@@ -172,7 +149,6 @@ namespace UnityEngine
                     {
                         EndBuild();
                     }
-                    SceneManagement.SceneManager.RaiseLoaded(data, op.mode);
                 }
                 op.operation.Complete();
             }
@@ -181,10 +157,7 @@ namespace UnityEngine
         private static void UnloadScene(SceneData scene)
         {
             if (!scene.loaded) return;
-            foreach (var root in scene.roots.ToList())
-            {
-                DestroyNow(root);
-            }
+            scene.roots.ToList().ForEach(DestroyNow);
             scene.loaded = false;
             Scenes.Remove(scene);
             if (ActiveScene == scene) ActiveScene = Scenes.FirstOrDefault();
@@ -208,10 +181,7 @@ namespace UnityEngine
                 Builds[Builds.Count - 1].components.AddRange(build.components);
                 return;
             }
-            foreach (var go in build.objects)
-            {
-                go.m_Sleeping = false;
-            }
+            build.objects.ForEach(go => go.m_Sleeping = false);
             foreach (var c in build.components.OrderBy(c => ExecutionOrder(c.GetType())))
             {
                 if (!c.m_Destroyed && c.gameObject != null && !c.gameObject.m_Sleeping && c.gameObject.activeInHierarchy) Wake(c);
@@ -308,19 +278,10 @@ namespace UnityEngine
                 var all = new List<GameObject>();
                 Collect(go, all);
                 all.ForEach(g => g.m_Dying = true);
+                all.SelectMany(g => g.m_Components).ToList().ForEach(Disable);
                 foreach (var g in all)
                 {
-                    foreach (var c in g.m_Components.ToList())
-                    {
-                        Disable(c);
-                    }
-                }
-                foreach (var g in all)
-                {
-                    foreach (var c in g.m_Components.ToList())
-                    {
-                        DestroyComponent(c);
-                    }
+                    g.m_Components.ToList().ForEach(DestroyComponent);
                     g.m_Destroyed = true;
                 }
                 var parent = go.transform.parent;
@@ -370,10 +331,7 @@ namespace UnityEngine
             {
                 var list = PendingDestroy.ToList();
                 PendingDestroy.Clear();
-                foreach (var obj in list)
-                {
-                    DestroyNow(obj);
-                }
+                list.ForEach(DestroyNow);
             }
         }
 
@@ -381,10 +339,7 @@ namespace UnityEngine
 
         public static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var co in Coroutines.ToList())
-            {
-                if (co.m_Owner == owner) co.Finish();
-            }
+            Coroutines.Where(co => co.m_Owner == owner).ToList().ForEach(co => co.Finish());
         }
 
         // ---- frame
@@ -456,12 +411,13 @@ namespace UnityEngine
         // Calls a message method (private too) if the object's type has one; an IEnumerator result runs as a coroutine.
         public static bool Send(Object target, string name, object[] args = null)
         {
-            var method = FindMethod(target.GetType(), name, args == null ? 0 : args.Length);
-            if (method == null && args != null) method = FindMethod(target.GetType(), name);
+            var method = args == null ? null : FindMethod(target.GetType(), name, args.Length);
+            bool withArgs = method != null;
+            method ??= FindMethod(target.GetType(), name);
             if (method == null) return false;
             try
             {
-                var result = method.Invoke(target, method.GetParameters().Length == 0 ? null : args);
+                var result = method.Invoke(target, withArgs ? args : null);
                 if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
             }
             catch (TargetInvocationException e)

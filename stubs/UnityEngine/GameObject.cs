@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public sealed class GameObject : Object
     {
-        internal readonly List<Component> m_Components = new List<Component>();
+        internal readonly List<Component> m_Components = new();
         internal bool m_ActiveSelf = true;
         internal bool m_Sleeping;
         internal SceneData m_Scene;
@@ -89,12 +89,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component[] GetComponents(Type type) => m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
         public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
 
         // Depth first from this object; inactive objects are skipped unless includeInactive.
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)

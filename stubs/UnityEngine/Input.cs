@@ -19,7 +19,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
@@ -31,14 +30,7 @@ namespace UnityEngine
         Escape = 27,
         Space = 32,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        UpArrow = 273,
-        DownArrow = 274,
-        RightArrow = 275,
-        LeftArrow = 276,
-        Mouse0 = 323,
-        Mouse1 = 324
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
     public class Gyroscope
@@ -52,8 +44,8 @@ namespace UnityEngine
     public static class Input
     {
         private static Touch[] s_Touches = new Touch[0];
-        private static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> s_FrameKeys = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> s_PendingKeys = new();
+        private static readonly HashSet<KeyCode> s_FrameKeys = new();
         private static Gyroscope s_Gyro = new Gyroscope();
 
         public static int touchCount => s_Touches.Length;
@@ -98,11 +90,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.DeltaTime;
-        public static float unscaledDeltaTime => Engine.DeltaTime;
         public static float time => (float)Engine.Time;
-        public static float unscaledTime => (float)Engine.Time;
-        public static float realtimeSinceStartup => (float)Engine.Time;
         public static int frameCount => Engine.Frame;
-        public static float timeScale { get; set; } = 1f;
     }
 }

@@ -50,7 +50,12 @@ namespace UnityEngine
             {
                 var members = new List<MemberInfo>();
                 var names = new HashSet<string>();
+                var chain = new List<Type>();
                 for (var t = objectType; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
+                {
+                    chain.Insert(0, t);
+                }
+                foreach (var t in chain)
                 {
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {

@@ -48,29 +48,22 @@ namespace UnityEngine
             Engine.PendingDestroy.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            Engine.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) Engine.MoveToDontDestroy(go.transform.root.gameObject);
         }
 
-        public static Object Instantiate(Object original) => Clone(original, null, false, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, (position, rotation));
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, (position, rotation));
+        public static Object Instantiate(Object original) => Clone(original, null, false);
+        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false);
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays);
 
         // A GameObject (or a component on it) with a builder is rebuilt on a fresh root, then woken; one without
         // a builder gives an empty object (with a component of the same type when a component was given).
-        private static Object Clone(Object original, Transform parent, bool worldPositionStays, (Vector3, Quaternion)? pose)
+        private static Object Clone(Object original, Transform parent, bool worldPositionStays)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var source = original as GameObject ?? (original as Component)?.gameObject;
@@ -93,11 +86,6 @@ namespace UnityEngine
                 root.name = source.name + "(Clone)";
                 root.m_ActiveSelf = source.m_ActiveSelf;
                 if (parent != null) root.transform.SetParent(parent, worldPositionStays);
-                if (pose.HasValue)
-                {
-                    root.transform.position = pose.Value.Item1;
-                    root.transform.rotation = pose.Value.Item2;
-                }
             }
             finally
             {
@@ -109,7 +97,6 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 
         // Components on active objects of the loaded scenes (then DontDestroyOnLoad ones), in hierarchy order.
         public static Object[] FindObjectsOfType(Type type)
@@ -117,15 +104,7 @@ namespace UnityEngine
             var found = new List<Object>();
             foreach (var root in Engine.AllRoots().ToList())
             {
-                if (root.m_Destroyed || !root.activeSelf) continue;
-                if (type == typeof(GameObject) || type.IsSubclassOf(typeof(GameObject)))
-                {
-                    continue;
-                }
-                foreach (var c in root.GetComponentsInChildren(type, false))
-                {
-                    found.Add(c);
-                }
+                if (!root.m_Destroyed && typeof(Component).IsAssignableFrom(type)) found.AddRange(root.GetComponentsInChildren(type, false));
             }
             return found.ToArray();
         }

@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             get
             {
-                var q = N.Quaternion.Normalize(ToNumerics());
+                var q = normalized.ToNumerics();
                 float qx = q.X, qy = q.Y, qz = q.Z, qw = q.W;
                 // Rotation matrix R = Ry * Rx * Rz; m12 = -sin(x).
                 float m12 = 2f * (qy * qz - qw * qx);
@@ -73,18 +73,10 @@ namespace UnityEngine
             return d >= 360f ? 0f : d;
         }
 
-        public Quaternion normalized => From(N.Quaternion.Normalize(ToNumerics()));
+        public Quaternion normalized => ToNumerics().Length() < 1e-6f ? identity : From(N.Quaternion.Normalize(ToNumerics()));
 
         public static Quaternion Inverse(Quaternion q) => From(N.Quaternion.Inverse(q.ToNumerics()));
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => From(N.Quaternion.Slerp(a.ToNumerics(), b.ToNumerics(), Mathf.Clamp01(t)));
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 

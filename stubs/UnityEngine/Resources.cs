@@ -38,7 +38,6 @@ namespace UnityEngine
             return Match(asset, systemTypeInstance);
         }
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
 
         // Loads at once; a coroutine yielding the request still resumes only in a later frame.

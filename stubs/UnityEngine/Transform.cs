@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        internal readonly List<Transform> m_Children = new List<Transform>();
+        internal readonly List<Transform> m_Children = new();
         private Transform m_Parent;
         private Vector3 m_LocalPosition = Vector3.zero;
         private Quaternion m_LocalRotation = Quaternion.identity;
@@ -88,9 +88,6 @@ namespace UnityEngine
 
         private static float Divide(float a, float b) => b == 0f ? 0f : a / b;
 
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-
         public Transform parent
         {
             get => m_Parent;
@@ -101,15 +98,6 @@ namespace UnityEngine
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
         public IEnumerator GetEnumerator() => Children().GetEnumerator();
-
-        public Transform Find(string n)
-        {
-            foreach (var child in m_Children)
-            {
-                if (child.name == n) return child;
-            }
-            return null;
-        }
 
         public bool IsChildOf(Transform other) => other != null && (this == other || (m_Parent != null && m_Parent.IsChildOf(other)));
 
@@ -153,27 +141,6 @@ namespace UnityEngine
             Engine.ActiveChanged(go, wasActive);
         }
 
-        public void SetAsLastSibling()
-        {
-            if (m_Parent is null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Add(this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (m_Parent is null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Insert(0, this);
-        }
-
-        public int GetSiblingIndex() => m_Parent is null ? 0 : m_Parent.m_Children.IndexOf(this);
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
             var q = Quaternion.Euler(eulers);
@@ -182,12 +149,6 @@ namespace UnityEngine
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self) localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {

@@ -8,11 +8,6 @@ namespace UnityEngine.EventSystems
     {
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
     public class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() => isActiveAndEnabled;
@@ -20,17 +15,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
-
-        private void OnEnable()
-        {
-            current = this;
-        }
-
-        private void OnDisable()
-        {
-            if (current == this) current = null;
-        }
     }
 
     public class BaseEventData
@@ -38,11 +22,6 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem)
         {
         }
-
-        public bool used { get; private set; }
-        public GameObject selectedObject { get; set; }
-
-        public void Use() => used = true;
     }
 
     public class PointerEventData : BaseEventData
@@ -53,16 +32,11 @@ namespace UnityEngine.EventSystems
 
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public int clickCount { get; set; }
-        public GameObject pointerPress { get; set; }
     }
 
     public static class ExecuteEvents
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
-
-        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(d as PointerEventData);
 
         // Returns whether any component handled it.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler

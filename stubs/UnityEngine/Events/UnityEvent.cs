@@ -9,7 +9,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        private readonly List<UnityAction> m_Listeners = new List<UnityAction>();
+        private readonly List<UnityAction> m_Listeners = new();
 
         public void AddListener(UnityAction call) => m_Listeners.Add(call);
         public void RemoveListener(UnityAction call) => m_Listeners.Remove(call);
@@ -26,7 +26,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0>
     {
-        private readonly List<UnityAction<T0>> m_Listeners = new List<UnityAction<T0>>();
+        private readonly List<UnityAction<T0>> m_Listeners = new();
 
         public void AddListener(UnityAction<T0> call) => m_Listeners.Add(call);
         public void RemoveListener(UnityAction<T0> call) => m_Listeners.Remove(call);

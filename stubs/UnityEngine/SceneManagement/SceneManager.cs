@@ -2,7 +2,6 @@
 // from the builder registered with Host.RegisterScene; loads and unloads happen at the start of the next frame.
 using System;
 using System.Linq;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -26,7 +25,6 @@ namespace UnityEngine.SceneManagement
         public int handle => m_Handle;
         public string name => Data?.name;
         public bool isLoaded => Data != null && Data.loaded;
-        public int rootCount => Data?.roots.Count ?? 0;
         public bool IsValid() => Data != null;
         public GameObject[] GetRootGameObjects() => Data?.roots.Where(r => !r.m_Destroyed).ToArray() ?? new GameObject[0];
 
@@ -39,11 +37,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-
-        public static int sceneCount => Engine.Scenes.Count;
-        public static Scene GetSceneAt(int index) => new Scene(Engine.Scenes[index]);
         public static Scene GetActiveScene() => new Scene(Engine.ActiveScene);
         public static Scene GetSceneByName(string name) => new Scene(Engine.Scenes.FirstOrDefault(s => s.name == name));
 
@@ -85,8 +78,5 @@ namespace UnityEngine.SceneManagement
             Engine.SceneOperations.Add(new SceneOperation { unload = true, target = data, operation = op });
             return op;
         }
-
-        internal static void RaiseLoaded(SceneData data, LoadSceneMode mode) => sceneLoaded?.Invoke(new Scene(data), mode);
-        internal static void RaiseUnloaded(SceneData data) => sceneUnloaded?.Invoke(new Scene(data));
     }
 }
