@@ -1,5 +1,6 @@
 // Starts the app as the Player does, on a fresh engine; each test gets its own save data folder.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using DRADEVO.Game.ObjectEditors;
@@ -38,6 +39,27 @@ namespace DRADEVO.Tests
             var player = new Player.Player();
             player.Start(firstScene);
             return player;
+        }
+
+        /// <summary>
+        /// Moves the user's grant dates back a day, then restarts.
+        /// </summary>
+        public static Player.Player Yesterday()
+        {
+            var file = Path.Combine(DataPath, "UserModel.json");
+            string Day(int d) => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            File.WriteAllText(file, File.ReadAllText(file).Replace(Day(0), Day(-1)));
+            return Restart();
+        }
+
+        /// <summary>
+        /// Saves scene id with one character (h_0001) in it.
+        /// </summary>
+        public static void SaveScene(int id)
+        {
+            var scene = new SceneSaveData { id = id, name = "s" + id };
+            scene.humans.Add(new HumanSaveData { type = (HumanType)1, scale = Vector3.one });
+            SaveData.Load().Save(scene);
         }
 
         private static void SetStatic(Type type, string name, object value)

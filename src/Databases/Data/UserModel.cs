@@ -30,52 +30,32 @@ namespace DRADEVO.Databases.Data
         // 毎日のガチャポイント
         public bool CanGrantDailyGachaPoint()
         {
-            return CanGrantDailyGachaPoint(DateTime.Today);
-        }
-
-        public bool CanGrantDailyGachaPoint(DateTime today)
-        {
-            return lastDailyGrantDate != ToDateString(today);
+            return lastDailyGrantDate != Today();
         }
 
         public void GrantDailyGachaPoint(int point)
         {
-            GrantDailyGachaPoint(point, DateTime.Today);
-        }
-
-        public void GrantDailyGachaPoint(int point, DateTime today)
-        {
             gachaPoint += point;
-            lastDailyGrantDate = ToDateString(today);
+            lastDailyGrantDate = Today();
         }
 
         //=================================================
         // シェアでのガチャポイント (1日maxCount回まで)
         public bool CanGrantShareGachaPoint(int maxCount)
         {
-            return CanGrantShareGachaPoint(maxCount, DateTime.Today);
-        }
-
-        public bool CanGrantShareGachaPoint(int maxCount, DateTime today)
-        {
-            return GetShareCount(today) < maxCount;
+            return GetShareCount() < maxCount;
         }
 
         public void GrantShareGachaPoint(int point)
         {
-            GrantShareGachaPoint(point, DateTime.Today);
-        }
-
-        public void GrantShareGachaPoint(int point, DateTime today)
-        {
-            grantCountOfShareGachaPoint = GetShareCount(today) + 1;
-            lastShareGrantDate = ToDateString(today);
+            grantCountOfShareGachaPoint = GetShareCount() + 1;
+            lastShareGrantDate = Today();
             gachaPoint += point;
         }
 
-        private int GetShareCount(DateTime today)
+        private int GetShareCount()
         {
-            return lastShareGrantDate == ToDateString(today) ? grantCountOfShareGachaPoint : 0;
+            return lastShareGrantDate == Today() ? grantCountOfShareGachaPoint : 0;
         }
 
         //=================================================
@@ -112,9 +92,9 @@ namespace DRADEVO.Databases.Data
             return Database.I.userItemTable.FindByItemId(id, itemType, itemId) != null;
         }
 
-        private static string ToDateString(DateTime date)
+        private static string Today()
         {
-            return date.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+            return DateTime.Today.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
         }
     }
 }
