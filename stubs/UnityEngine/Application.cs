@@ -47,10 +47,7 @@ namespace UnityEngine
         public static ILogger unityLogger { get; } = new Logger();
 
         public static void Log(object message) => unityLogger.Log(message);
-        public static void LogWarning(object message) => unityLogger.Log("Warning: " + message);
         public static void LogError(object message) => unityLogger.Log("Error: " + message);
-        public static void LogException(Exception exception) => unityLogger.Log("Exception: " + exception);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogErrorFormat(Object context, string format, params object[] args) => LogErrorFormat(format, args);
     }
@@ -86,13 +83,9 @@ namespace UnityEngine
             s_Folder = null;
         }
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void SetString(string key, string value) => Values[key] = value;
-        public static void SetInt(string key, int value) => Values[key] = (long)value;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
 
         public static void Save()
         {

@@ -39,8 +39,6 @@ namespace UnityEngine
 
     public sealed class Light : Behaviour
     {
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
     }
 
     public sealed class Animation : Behaviour

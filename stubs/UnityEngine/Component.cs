@@ -32,7 +32,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentInParent<T>(includeInactive);
         public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
     }
@@ -80,21 +79,6 @@ namespace UnityEngine
             Engine.Coroutines.Add(co);
             co.Advance();
             return co;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this) routine.Finish();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.Coroutines.Where(c => c.m_Owner == this && c.m_Routine == routine).ToList().ForEach(c => c.Finish());
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
         }
     }
 }

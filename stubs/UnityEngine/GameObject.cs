@@ -112,19 +112,6 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
         public T GetComponentInChildren<T>(bool includeInactive = false) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
-
         // Calls the method of that name (any access) on every component that has one.
         public void SendMessage(string methodName) => SendMessage(methodName, null);
 

@@ -56,7 +56,6 @@ namespace UnityEngine
 
         // A key the host pressed is down and up within the next frame.
         public static bool GetKeyUp(KeyCode key) => s_FrameKeys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => s_FrameKeys.Contains(key);
 
         internal static void SetTouches(Touch[] touches) => s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
         internal static void SetMousePosition(Vector3 position) => mousePosition = position;
@@ -91,6 +90,5 @@ namespace UnityEngine
     {
         public static float deltaTime => Engine.DeltaTime;
         public static float time => (float)Engine.Time;
-        public static int frameCount => Engine.Frame;
     }
 }

@@ -20,18 +20,11 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int value) => Math.Abs(value);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-
-        public static bool Approximately(float a, float b)
-        {
-            return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-        }
     }
 
     [Serializable]
@@ -81,11 +74,6 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random s_Random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            s_Random = new System.Random(seed);
-        }
 
         // max is exclusive for ints and inclusive for floats, as in Unity
         public static int Range(int min, int max) => max <= min ? min : s_Random.Next(min, max);

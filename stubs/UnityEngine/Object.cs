@@ -22,7 +22,6 @@ namespace UnityEngine
             set => m_Name = value;
         }
 
-        public int GetInstanceID() => m_InstanceId;
 
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override int GetHashCode() => m_InstanceId;

@@ -37,7 +37,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() => new Scene(Engine.ActiveScene);
         public static Scene GetSceneByName(string name) => new Scene(Engine.Scenes.FirstOrDefault(s => s.name == name));
 
         public static bool SetActiveScene(Scene scene)
