@@ -36,7 +36,7 @@ namespace DRADEVO
             public TouchPhase phase;
         }
 
-        private int CONTROL_THRESHOLD_PX = Screen.height / 10;
+        private int CONTROL_THRESHOLD_PX;
 
         private int m_TouchCount = 0;
      

@@ -74,7 +74,9 @@ namespace DRADEVO.Tests
             Assert.DoesNotContain("xAxisObject", player.Look());
             player.Run("tap EditableHuman");
             Assert.NotNull(Current);
-            Assert.Contains("xAxisObject", player.Look());
+            var screen = player.Look();
+            Assert.Contains("xAxisObject", screen);
+            Assert.Matches(@"Translate \[button\]\n +SelectedIcon", screen);
             player.Run("click Close");
             Assert.Null(Current);
             Assert.DoesNotContain("Inspector", player.Look());

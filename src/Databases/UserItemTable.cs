@@ -7,7 +7,7 @@ namespace DRADEVO.Databases
     {
         protected override string GetKey(UserItemModel record)
         {
-            return $"{record.userId}:{record.itemId}";
+            return $"{record.userId}:{record.itemType}:{record.itemId}";
         }
 
         public UserItemModel FindByItemId(int userId, ItemType itemType, int itemId)

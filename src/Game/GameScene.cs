@@ -7,7 +7,7 @@ namespace DRADEVO.Game
     public class GameScene : RootScene, IInputHandler
     {
         int  m_SceneId;
-        string imagePath = Application.persistentDataPath + "/image.png";
+        string imagePath => Application.persistentDataPath + "/image.png";
         public GameScene()
         {
             ;
@@ -151,6 +151,7 @@ namespace DRADEVO.Game
 
             string imagePath = Application.persistentDataPath + "/image.png";
             System.IO.File.WriteAllBytes(imagePath, ss.EncodeToPNG());
+            Destroy(ss);
 
             yield return UIGame.I.flash.Flash();
 

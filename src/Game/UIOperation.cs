@@ -24,6 +24,7 @@ namespace DRADEVO.Game
         {
             ObjectEditorEvents.I.onSelect -= OnSelectedObject;
             ObjectEditorEvents.I.onUnselect -= OnUnselectedObject;
+            if (m_CommandManager != null) m_CommandManager.onChanged -= Draw;
         }
         private void OnSelectedObject(EditableObject editableObject)
         {

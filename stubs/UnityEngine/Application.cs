@@ -15,6 +15,7 @@ namespace UnityEngine
         {
             get
             {
+                Engine.NotInConstructor("Application.persistentDataPath");
                 var path = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
                 if (string.IsNullOrEmpty(path))
                 {

@@ -57,6 +57,12 @@ namespace UnityEngine
         public static GameObject NextOwner;
         private static int s_NextHandle;
 
+        // Like Unity, refuses engine calls made while a component is constructed (its field initializers too).
+        public static void NotInConstructor(string member)
+        {
+            if (NextOwner != null) throw new InvalidOperationException(member + " can't be called from a component's constructor or field initializer; call it in Awake or Start");
+        }
+
         private static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new();
         private static readonly Dictionary<Type, int> s_Orders = new();
 

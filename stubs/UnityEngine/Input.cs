@@ -82,8 +82,23 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => 1080;
-        public static int height => 1920;
+        public static int width
+        {
+            get
+            {
+                Engine.NotInConstructor("Screen.width");
+                return 1080;
+            }
+        }
+
+        public static int height
+        {
+            get
+            {
+                Engine.NotInConstructor("Screen.height");
+                return 1920;
+            }
+        }
     }
 
     public static class Time

@@ -18,6 +18,12 @@ namespace DRADEVO.Game.ObjectEditors
             // Starts closed, since nothing is selected yet.
             Singleton<UIGame>.I.inspector.Close();
         }
+
+        private void OnDestroy()
+        {
+            ObjectEditorEvents.I.onSelect -= OnSelectEditableObject;
+            ObjectEditorEvents.I.onUnselect -= OnUnselectEditableObject;
+        }
         
         private void OnSelectEditableObject(EditableObject editableObject)
         {
