@@ -68,7 +68,7 @@ namespace DRADEVO.Gacha
 
         private void GoToTitle()
         {
-            Change<Title.TitleScene>(transition: Singleton<UIManager>.I.Loading);
+            Change<Title.TitleScene>(transition: UIManager.I.Loading);
         }
     }
 }

@@ -112,7 +112,7 @@ namespace DRADEVO.Game
 
         private void GoToTitle()
         {
-            Change<DRADEVO.Title.TitleScene>(null, Singleton<UIManager>.I.Loading);
+            Change<DRADEVO.Title.TitleScene>(null, UIManager.I.Loading);
         }
 
         private void OnCamera()

@@ -78,9 +78,9 @@ namespace DRADEVO.Game
         private void Clicked(DRADEVO.Game.ObjectEditors.EditableObject editableObject) 
         {
             // 処理の汎用化と実行順の保障を効かせるためにCommandを介して実行する
-            var command = Singleton<CommandManager>.I.Create<DRADEVO.Game.ObjectEditors.SelectCommand>()
+            var command = CommandManager.I.Create<DRADEVO.Game.ObjectEditors.SelectCommand>()
                 .SetParameter(editableObject.Id);
-            Singleton<CommandManager>.I.Handle(command);
+            CommandManager.I.Handle(command);
         }
 
         public void Delete(DRADEVO.Game.ObjectEditors.EditableObject editableObject)

@@ -46,9 +46,9 @@ namespace DRADEVO.Game
 
         private void Rotate(Quaternion addRotation)
         {
-            var command = Singleton<CommandManager>.I.Create<ChangeRotationCommand>()
+            var command = CommandManager.I.Create<ChangeRotationCommand>()
                 .SetParameter(m_Current.Id, m_Current.GetCurrentRotation() * addRotation);
-            Singleton<CommandManager>.I.Handle(command);
+            CommandManager.I.Handle(command);
         }
 
         public void OnRotateXPlus()
@@ -89,9 +89,9 @@ namespace DRADEVO.Game
 
         private void Scale(float addScale)
         {
-            var command = Singleton<CommandManager>.I.Create<ChangeScaleCommand>()
+            var command = CommandManager.I.Create<ChangeScaleCommand>()
                 .SetParameter(m_Current.Id, m_Current.GetCurrentScale() + addScale);
-            Singleton<CommandManager>.I.Handle(command);
+            CommandManager.I.Handle(command);
         }
 
         public void OnScalePlus()

@@ -38,12 +38,12 @@ namespace DRADEVO.Main
 
         private void Boot()
         {
-            Push<Title.TitleScene>(transition: Singleton<UIManager>.I.Loading);
+            Push<Title.TitleScene>(transition: UIManager.I.Loading);
         }
 
         public void InvokeBoot<T>(System.Action<T> initializer) where T : RootScene
         {
-            Push(initializer, transition: Singleton<UIManager>.I.Loading);
+            Push(initializer, transition: UIManager.I.Loading);
         }
 
         private void OnReboot()

@@ -36,20 +36,20 @@ namespace DRADEVO.Title
                     scene.Init(text, null);
                 });
             }
-            yield return Singleton<UITitle>.I.Setup(canResume);
+            yield return UITitle.I.Setup(canResume);
 
-            Singleton<UITitle>.I.onPlay += OnPlay;
-            Singleton<UITitle>.I.onResume += OnPlayFromContinued;
-            Singleton<UITitle>.I.onGacha += OnGacha;
-            Singleton<UITitle>.I.onHelp += OnHelp;
+            UITitle.I.onPlay += OnPlay;
+            UITitle.I.onResume += OnPlayFromContinued;
+            UITitle.I.onGacha += OnGacha;
+            UITitle.I.onHelp += OnHelp;
         }
 
         protected override IEnumerator OnTerminate()
         {
-            Singleton<UITitle>.I.onPlay -= OnPlay;
-            Singleton<UITitle>.I.onResume -= OnPlayFromContinued;
-            Singleton<UITitle>.I.onGacha -= OnGacha;
-            Singleton<UITitle>.I.onHelp -= OnHelp;
+            UITitle.I.onPlay -= OnPlay;
+            UITitle.I.onResume -= OnPlayFromContinued;
+            UITitle.I.onGacha -= OnGacha;
+            UITitle.I.onHelp -= OnHelp;
 
             yield return UnloadSceneAsync("Title");
             yield return base.OnTerminate();
@@ -101,7 +101,7 @@ namespace DRADEVO.Title
         private void PlayGame(int sceneId)
         {
             m_EditSceneId = sceneId;
-            Change<Game.GameScene>(InitializeGameScene, transition: Singleton<UIManager>.I.Loading);
+            Change<Game.GameScene>(InitializeGameScene, transition: UIManager.I.Loading);
         }
 
         private void InitializeGameScene(Game.GameScene scene)
@@ -140,7 +140,7 @@ namespace DRADEVO.Title
         }
         private void GoGacha()
         {
-            Change<Gacha.GachaScene>(transition: Singleton<UIManager>.I.Loading);
+            Change<Gacha.GachaScene>(transition: UIManager.I.Loading);
         }
 
         private void OnHelp()

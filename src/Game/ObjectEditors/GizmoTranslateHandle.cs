@@ -117,8 +117,8 @@ namespace DRADEVO.Game.ObjectEditors
 		
 		private void OnEndDrag()
 		{
-			ChangePositionCommand command = Singleton<CommandManager>.I.Create<ChangePositionCommand>().SetParameter( m_Target.GetComponent<EditableObject>().Id, m_PrevPosition, m_Target.transform.position );
-			Singleton<CommandManager>.I.Handle( command );
+			ChangePositionCommand command = CommandManager.I.Create<ChangePositionCommand>().SetParameter( m_Target.GetComponent<EditableObject>().Id, m_PrevPosition, m_Target.transform.position );
+			CommandManager.I.Handle( command );
 		}
 	}
 }

@@ -41,9 +41,9 @@ namespace DRADEVO.Game.ObjectEditors
                 m_EdittingId
                 , "NAME"
                 , container
-                , Singleton<CameraManager>.I
-                , Singleton<UIGame>.I.telop
-                , Singleton<Lighting>.I);
+                , CameraManager.I
+                , UIGame.I.telop
+                , Lighting.I);
             saveData.Save(m_EdittingId, scene);
         }
     }

@@ -16,7 +16,7 @@ namespace DRADEVO.Game.ObjectEditors
             ObjectEditorEvents.I.onSelect += OnSelectEditableObject;
             ObjectEditorEvents.I.onUnselect += OnUnselectEditableObject;
             // Starts closed, since nothing is selected yet.
-            Singleton<UIGame>.I.inspector.Close();
+            UIGame.I.inspector.Close();
         }
 
         private void OnDestroy()
@@ -27,12 +27,12 @@ namespace DRADEVO.Game.ObjectEditors
         
         private void OnSelectEditableObject(EditableObject editableObject)
         {
-            Singleton<UIGame>.I.inspector.Open(editableObject);
+            UIGame.I.inspector.Open(editableObject);
         }
 
         private void OnUnselectEditableObject()
         {
-            Singleton<UIGame>.I.inspector.Close();
+            UIGame.I.inspector.Close();
         }
     }
 }

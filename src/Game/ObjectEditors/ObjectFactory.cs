@@ -55,7 +55,7 @@ namespace DRADEVO.Game.ObjectEditors
             if (!humanStruct.CanCreate()) return null;
             
             var editableHuman=new GameObject("EditableHuman").AddComponent<EditableHuman>();
-            editableHuman.transform.position = Singleton<CameraManager>.I.GetCenter();
+            editableHuman.transform.position = CameraManager.I.GetCenter();
             editableHuman.HumanType = humanStruct.Type;
             editableHuman.Play(humanStruct.AnimationId);
             PostCreation(editableHuman);
@@ -81,7 +81,7 @@ namespace DRADEVO.Game.ObjectEditors
 
             var editableStuff = new GameObject("EditableStuff").AddComponent<EditableStuff>();
             // New props appear at the camera's focus point, as characters do.
-            editableStuff.transform.position = Singleton<CameraManager>.I.GetCenter();
+            editableStuff.transform.position = CameraManager.I.GetCenter();
             editableStuff.CreateModel(struffStruct.Id);
             PostCreation(editableStuff);
             return editableStuff;
