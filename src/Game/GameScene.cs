@@ -36,7 +36,7 @@ namespace DRADEVO.Game
             // セーブデータを読み込む
             // NOTE: 現在は一つのシーンのみ
             {
-                DRADEVO.Game.ObjectEditors.SceneSaveData data = DRADEVO.Game.ObjectEditors.SaveData.Load().Find(m_SceneId);
+                ObjectEditors.SceneSaveData data = ObjectEditors.SaveData.Load().Find(m_SceneId);
                 if(data != null)
                 {
                     ObjectEditor.I.LoadSceneFromSaveData(data);
@@ -112,7 +112,7 @@ namespace DRADEVO.Game
 
         private void GoToTitle()
         {
-            Change<DRADEVO.Title.TitleScene>(null, UIManager.I.Loading);
+            Change<Title.TitleScene>(null, UIManager.I.Loading);
         }
 
         private void OnCamera()

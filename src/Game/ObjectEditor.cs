@@ -5,24 +5,25 @@
  * command to the command manager. It also resets, saves and reloads whole scenes by coordinating
  * the container with the recorder.
  */
+using DRADEVO.Game.ObjectEditors;
 using UnityEngine;
 
 namespace DRADEVO.Game
 {
-    [RequireComponent(typeof(DRADEVO.Game.ObjectEditors.ObjectFactory))]
-    [RequireComponent(typeof(DRADEVO.Game.ObjectEditors.ObjectContainer))]
-    [RequireComponent(typeof(DRADEVO.Game.ObjectEditors.ObjectEditRecorder))]
-    [RequireComponent(typeof(DRADEVO.Game.ObjectEditors.ObjectEditorInspector))]
+    [RequireComponent(typeof(ObjectFactory))]
+    [RequireComponent(typeof(ObjectContainer))]
+    [RequireComponent(typeof(ObjectEditRecorder))]
+    [RequireComponent(typeof(ObjectEditorInspector))]
     public class ObjectEditor : Singleton<ObjectEditor>
     {
-        private DRADEVO.Game.ObjectEditors.ObjectFactory m_Factory;
-        private DRADEVO.Game.ObjectEditors.ObjectContainer m_Container;
-        private DRADEVO.Game.ObjectEditors.ObjectEditRecorder m_Recorder;
-        public DRADEVO.Game.ObjectEditors.ObjectFactory Factory => m_Factory;
+        private ObjectFactory m_Factory;
+        private ObjectContainer m_Container;
+        private ObjectEditRecorder m_Recorder;
+        public ObjectFactory Factory => m_Factory;
 
-        public DRADEVO.Game.ObjectEditors.ObjectContainer Container => m_Container;
+        public ObjectContainer Container => m_Container;
 
-        public DRADEVO.Game.ObjectEditors.EditableObject CurrentEditableObject => m_Container.Current;
+        public EditableObject CurrentEditableObject => m_Container.Current;
 
         /// <summary>
         /// The components are fetched here, so the properties and methods below rely on Init having
@@ -31,30 +32,30 @@ namespace DRADEVO.Game
         protected override void Init()
         {
             base.Init();
-            m_Factory = GetComponent<DRADEVO.Game.ObjectEditors.ObjectFactory>();
+            m_Factory = GetComponent<ObjectFactory>();
             // This subscription is what puts every factory-made object into the container.
             m_Factory.onCreated += OnCreatedEditableObject;
-            m_Container = GetComponent<DRADEVO.Game.ObjectEditors.ObjectContainer>();
-            m_Recorder = GetComponent<DRADEVO.Game.ObjectEditors.ObjectEditRecorder>();
+            m_Container = GetComponent<ObjectContainer>();
+            m_Recorder = GetComponent<ObjectEditRecorder>();
         }
 
-        public void ChangeEditMode(DRADEVO.Game.ObjectEditors.EditMode editMode)
+        public void ChangeEditMode(EditMode editMode)
         {
             m_Container.ChangeEditMode(editMode);
         }
         
-        public DRADEVO.Game.ObjectEditors.EditableObject Find(int id)
+        public EditableObject Find(int id)
         {
             return m_Container.Find(id);
         }
 
-        public DRADEVO.Game.ObjectEditors.EditableObject Create(DRADEVO.Game.ObjectEditors.ObjectStruct objectStruct)
+        public EditableObject Create(ObjectStruct objectStruct)
         {
             return m_Factory.Create(objectStruct);
         }
 
-        public T Create<T>(DRADEVO.Game.ObjectEditors.ObjectStruct objectStruct)
-            where T : DRADEVO.Game.ObjectEditors.EditableObject
+        public T Create<T>(ObjectStruct objectStruct)
+            where T : EditableObject
         {
             // Returns null when the factory builds nothing or builds a kind other than T.
             return m_Factory.Create(objectStruct) as T;
@@ -64,7 +65,7 @@ namespace DRADEVO.Game
         /// 作成した場合にContainerに登録する
         /// </summary>
         /// <param name="editableObject"></param>
-        private void OnCreatedEditableObject(DRADEVO.Game.ObjectEditors.EditableObject editableObject)
+        private void OnCreatedEditableObject(EditableObject editableObject)
         {
             m_Container.Add(editableObject);
             // Clicks on the object go through the same select command as the automatic selection
@@ -75,15 +76,15 @@ namespace DRADEVO.Game
             Clicked(editableObject);
         }
 
-        private void Clicked(DRADEVO.Game.ObjectEditors.EditableObject editableObject) 
+        private void Clicked(EditableObject editableObject) 
         {
             // 処理の汎用化と実行順の保障を効かせるためにCommandを介して実行する
-            var command = CommandManager.I.Create<DRADEVO.Game.ObjectEditors.SelectCommand>()
+            var command = CommandManager.I.Create<SelectCommand>()
                 .SetParameter(editableObject.Id);
             CommandManager.I.Handle(command);
         }
 
-        public void Delete(DRADEVO.Game.ObjectEditors.EditableObject editableObject)
+        public void Delete(EditableObject editableObject)
         {
             // Removal, including unselecting first, is left to the container.
             m_Container.Delete(editableObject);
@@ -109,7 +110,7 @@ namespace DRADEVO.Game
             m_Recorder.SaveScene(m_Container);
         }
 
-        public void LoadSceneFromSaveData(DRADEVO.Game.ObjectEditors.SceneSaveData saveData)
+        public void LoadSceneFromSaveData(SceneSaveData saveData)
         {
             // Clearing first means the loaded objects replace the current ones instead of joining
             // them.
