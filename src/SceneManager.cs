@@ -15,8 +15,7 @@ namespace DRADEVO
             {
                 if (instance == null)
                 {
-                    var t = typeof(SceneManager);
-                    instance = FindObjectOfType(t) as SceneManager;
+                    instance = FindObjectOfType(typeof(SceneManager)) as SceneManager;
                         
                     if (instance == null)
                     {

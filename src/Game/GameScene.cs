@@ -8,10 +8,6 @@ namespace DRADEVO.Game
     {
         int  m_SceneId;
         string imagePath => Application.persistentDataPath + "/image.png";
-        public GameScene()
-        {
-            ;
-        }
 
         public void Init(int sceneId)
         {
@@ -25,7 +21,6 @@ namespace DRADEVO.Game
             yield return null;
             yield return null;
 
-            int counter = 0;
             CommandManager.I.Construct(ObjectEditor.I.Factory, ObjectEditor.I.Container);
             yield return UIGame.I.Setup(CommandManager.I, Lighting.I);
             UIGame.I.onCamera += OnCamera;

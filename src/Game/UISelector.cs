@@ -34,7 +34,7 @@ namespace DRADEVO.Game
                 m_CurrentSelector = null;
             }
 
-            m_CurrentSelector = (UISelectorAbstract)gameObject.AddComponent<T>();
+            m_CurrentSelector = gameObject.AddComponent<T>();
             m_CurrentSelector.SetParameter(parameter);
             return m_CurrentSelector as T;
         }

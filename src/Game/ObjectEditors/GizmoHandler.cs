@@ -16,7 +16,7 @@ namespace DRADEVO.Game.ObjectEditors
 		public void Initialize(EditMode editMode, GameObject prefab, GameObject target )
 		{
 			m_Target = target;
-			m_Handle = Instantiate<GameObject>( prefab, this.transform ).GetComponent<GizmoHandle>();
+			m_Handle = Instantiate( prefab, this.transform ).GetComponent<GizmoHandle>();
 			m_Handle.SetTarget( target );
 
 			foreach (var c in m_Handle.GetComponentsInChildren<GizmoClickDetector>(true))
