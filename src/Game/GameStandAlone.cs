@@ -8,7 +8,7 @@ namespace DRADEVO.Game
     {
         public override void Initializer(GameScene scene)
         {
-            scene.Init(1);
+            scene.Init(Title.TitleScene.DEFAULT_SAVE_DATA_ID);
         }
     }
 }
